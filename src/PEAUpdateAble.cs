@@ -96,4 +96,41 @@ namespace NorreRen
         public HPdf.HPdfImage _pdf;
         public Bitmap _img;
     }
+
+    public class PEAFont
+    {
+        public HPdf.HPdfFont _pdf;
+        public string _name;
+
+        public PEAFont(string name)
+        {
+            _name = name;
+        }
+    }
+
+    public class PEAPage
+    {
+        public HPdf.HPdfPage _pdf;
+
+        /// <summary>
+        /// The page's rectangle, in the proportions of the PDF page, fitted and centred in wr.
+        /// </summary>
+        public Rectangle PageRect(Rectangle wr)
+        {
+            float w = _pdf.GetWidth();
+            float h = _pdf.GetHeight();
+            float scale = Math.Min(wr.Width / w, wr.Height / h);
+            int pw = (int)(w * scale);
+            int ph = (int)(h * scale);
+            return new Rectangle(wr.X + (wr.Width - pw) / 2, wr.Y + (wr.Height - ph) / 2, pw, ph);
+        }
+
+        /// <summary>
+        /// Draws the page as the PDF holds it, a blank sheet, into PageRect of r.
+        /// </summary>
+        public void PrintPage(Graphics g, Rectangle r)
+        {
+            g.FillRectangle(Brushes.White, PageRect(r));
+        }
+    }
 }
