@@ -296,10 +296,11 @@ namespace NorreRen
 
         public void vScrollBar_vehiclesGraph_ValueChanged(object sender, EventArgs e)
         {
-            // Before any data has arrived, the zoom stays pinned at full scale.
+            // Before any data has arrived, the zoom stays pinned at full scale: the highest value
+            // the scrollbar keeps when it is resized, so that pinning it does not fire again.
             if (start && start2)
             {
-                vScrollBar_vehiclesGraph.Value = vScrollBar_vehiclesGraph.Maximum;
+                vScrollBar_vehiclesGraph.Value = vScrollBar_vehiclesGraph.Maximum - vScrollBar_vehiclesGraph.LargeChange + 1;
                 return;
             }
         }
