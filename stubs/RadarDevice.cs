@@ -1,0 +1,88 @@
+// Stand-in for the radar sensor on its serial link: there is no device here. It keeps what a sensor
+// keeps, the 14 "#config" values and a flow profile, from plain defaults, answers with the lines
+// that AdminParams.FromResponse and FlowParams.ParseLine read, takes "#set_config=" requests, and
+// simulates readings of a fixed surface speed in mm/s.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace NorreRen
+{
+    public class RadarDevice
+    {
+        private const int SpectrumBins = 4096;
+        private const int MmPerSecondPerBin = 2;
+        private const int SearchRange = 50;
+
+        private readonly int speed;
+        private readonly Random random = new Random();
+        private double average;
+        private uint[] config = { 200, 100, 50, 1000, 1500, 1500, 10, 3, 5, 60, 600, 10, 30, 0 };
+        private int radarHeight = 500;
+        private int radarXOffset = 500;
+        private short[] pointHeight = { 400, 450, 450, 400 };
+        private ushort[] pointOffset = { 0, 300, 700, 1000 };
+
+        public RadarDevice(int speed)
+        {
+            this.speed = speed;
+            average = speed;
+        }
+
+        /// <summary>
+        /// The sensor's answers to a connection: its config and its flow profile.
+        /// </summary>
+        public string[] ReadAnswers()
+        {
+            List<string> points = new List<string>();
+            for (int i = 0; i < pointHeight.Length; i++)
+                points.Add(pointHeight[i] + "," + pointOffset[i]);
+            return new[]
+            {
+                ConfigAnswer(),
+                "# flow_params:" + radarHeight + "," + radarXOffset + "," + pointHeight.Length + ",0",
+                "# flow_points:0," + pointHeight.Length + "," + string.Join(",", points),
+                "# flow_coeffs:0,0"
+            };
+        }
+
+        /// <summary>
+        /// A "#set_config=" request replaces the config values; the answer is the "#config" line.
+        /// </summary>
+        public string Request(string request)
+        {
+            request = request.Trim();
+            if (request.StartsWith("#set_config="))
+                config = request.Substring("#set_config=".Length).Split(';').Select(uint.Parse).ToArray();
+            return ConfigAnswer();
+        }
+
+        private string ConfigAnswer()
+        {
+            return "#config:" + string.Join(";", config);
+        }
+
+        /// <summary>
+        /// New readings: one speed and one average reading in mm/s, and the spectrum whose peak
+        /// follows the speed.
+        /// </summary>
+        public RadarDeviceInfo ReadReadings()
+        {
+            RadarDeviceInfo rdi = new RadarDeviceInfo();
+            double time = DateTime.Now.ToOADate();
+            int reading = speed + (int)(speed * 0.05 * (random.NextDouble() * 2 - 1));
+            average += (reading - average) / 10;
+            rdi.velocity.Add(new ChartDataPoint { Data = reading.ToString("+0;-0"), Time = time });
+            rdi.averageVelocity.Add(new ChartDataPoint { Data = ((int)average).ToString("+0;-0"), Time = time });
+
+            int peak = Math.Min(Math.Abs(reading) / MmPerSecondPerBin, SpectrumBins - 2);
+            rdi.specFFT = new int[SpectrumBins];
+            for (int i = 0; i < SpectrumBins; i++)
+                rdi.specFFT[i] = random.Next(100) + (int)(5000 * Math.Exp(-Math.Pow((i - peak) / 8.0, 2)));
+            rdi.AmpIndexFromDI = Math.Max(peak - SearchRange, 0);
+            rdi.AmpIndexToDI = Math.Min(peak + SearchRange, SpectrumBins - 1);
+            rdi.AmpIndexDetectDI = peak;
+            return rdi;
+        }
+    }
+}
