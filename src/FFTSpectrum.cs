@@ -96,6 +96,18 @@ namespace NorreRen
 
         private void button_save_csv_Click(object sender, EventArgs e)
         {
+            SaveFileDialog dialog = new SaveFileDialog();
+            dialog.Filter = "CSV files (*.csv)|*.csv";
+            if (dialog.ShowDialog() == DialogResult.OK)
+                SaveCsv(dialog.FileName);
+        }
+
+        /// <summary>
+        /// Writes the plotted bins one a line as "bin,value", numbered from 1 as the chart plots
+        /// them.
+        /// </summary>
+        public void SaveCsv(string fileName)
+        {
 
             List<int> copy_spectar_array = new List<int>();
             for (int i = 0; i < 4096; i++)
@@ -103,6 +115,10 @@ namespace NorreRen
 
             for (int i = 0; i < 4095; i++)
                 copy_spectar_array[i] = this.copy_spectar_array[i];
+
+            using (System.IO.StreamWriter writer = new System.IO.StreamWriter(fileName))
+                for (int i = 0; i < 4095; i++)
+                    writer.WriteLine((i + 1) + "," + copy_spectar_array[i]);
         }
     }
 }
