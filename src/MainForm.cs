@@ -13,14 +13,14 @@ namespace NorreRen
     {
         private readonly RadarDevice device;
         internal readonly TargetsGraph targetsGraph = new TargetsGraph();
-        internal readonly FFTSpectrum fftSpectrum = new FFTSpectrum();
+        private readonly FFTSpectrum fftSpectrum = new FFTSpectrum();
         internal readonly DevicePropertiesWL2 wl2 = new DevicePropertiesWL2();
         private readonly DevicePropertiesLX lx = new DevicePropertiesLX();
         /// <summary>
         /// AdminParams is a struct: the grid edits this boxed copy, and Write sends it.
         /// </summary>
         internal object adminParams;
-        internal readonly PropertyGrid grid = new PropertyGrid();
+        private readonly PropertyGrid grid = new PropertyGrid();
         private readonly ComboBox gridChoice = new ComboBox();
         private readonly ChannelProfileEditor channelEditor = new ChannelProfileEditor();
         private readonly TextBox xBox = new TextBox(), yBox = new TextBox(), kBox = new TextBox(), widthBox = new TextBox();

@@ -85,29 +85,28 @@ namespace System.Windows.Forms.DataVisualization.Charting
             foreach (ChartArea area in ChartAreas)
             {
                 LayoutAxes(area);
+                g.SetClip(plot);
                 foreach (Series s in Series)
                 {
                     if (s.ChartArea != area.Name)
                         continue;
                     Axis yAxis = s.YAxisType == AxisType.Secondary ? area.AxisY2 : area.AxisY;
                     PointF last = PointF.Empty;
-                    for (int i = 0; i < s.Points.Count; i++)
+                    using (Pen pen = new Pen(s.Color, s.BorderWidth))
                     {
-                        DataPoint p = s.Points[i];
-                        PointF next = new PointF(area.AxisX.ToPixel(p.XValue, plot.Left, plot.Right),
-                            yAxis.ToPixel(p.YValues[0], plot.Bottom, plot.Top));
-                        if (i > 0)
+                        for (int i = 0; i < s.Points.Count; i++)
                         {
-                            using (Pen pen = new Pen(p.Color.IsEmpty ? s.Color : p.Color, s.BorderWidth))
-                            {
-                                g.SetClip(plot);
+                            DataPoint p = s.Points[i];
+                            PointF next = new PointF(area.AxisX.ToPixel(p.XValue, plot.Left, plot.Right),
+                                yAxis.ToPixel(p.YValues[0], plot.Bottom, plot.Top));
+                            pen.Color = p.Color.IsEmpty ? s.Color : p.Color;
+                            if (i > 0)
                                 g.DrawLine(pen, last, next);
-                                g.ResetClip();
-                            }
+                            last = next;
                         }
-                        last = next;
                     }
                 }
+                g.ResetClip();
                 DrawTitle(g, area.AxisX, plot.Left + plot.Width / 2, plot.Bottom + 5, 0);
                 DrawTitle(g, area.AxisY, 25, plot.Top + plot.Height / 2, 90);
                 DrawTitle(g, area.AxisY2, plot.Right + 35, plot.Top + plot.Height / 2, 90);

@@ -18,10 +18,10 @@ namespace NorreRen
         private readonly Random random = new Random();
         private double average;
         private uint[] config = { 200, 100, 50, 1000, 1500, 1500, 10, 3, 5, 60, 600, 10, 30, 0 };
-        private int radarHeight = 500;
-        private int radarXOffset = 500;
-        private short[] pointHeight = { 400, 450, 450, 400 };
-        private ushort[] pointOffset = { 0, 300, 700, 1000 };
+        private readonly int radarHeight = 500;
+        private readonly int radarXOffset = 500;
+        private readonly short[] pointHeight = { 400, 450, 450, 400 };
+        private readonly ushort[] pointOffset = { 0, 300, 700, 1000 };
 
         public RadarDevice(int speed)
         {
