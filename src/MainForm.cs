@@ -22,7 +22,7 @@ namespace NorreRen
         internal object adminParams;
         private readonly PropertyGrid grid = new PropertyGrid();
         private readonly ComboBox gridChoice = new ComboBox();
-        private readonly ChannelProfileEditor channelEditor = new ChannelProfileEditor();
+        internal readonly ChannelProfileEditor channelEditor = new ChannelProfileEditor();
         private readonly TextBox xBox = new TextBox(), yBox = new TextBox(), kBox = new TextBox(), widthBox = new TextBox();
         private readonly Timer readingsTimer = new Timer();
 
@@ -62,11 +62,13 @@ namespace NorreRen
             FlowLayoutPanel boxes = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true };
             Button apply = new Button { Text = "Apply" };
             apply.Click += (s, e) => ApplyPoint();
+            Button writeProfile = new Button { Text = "Write" };
+            writeProfile.Click += (s, e) => WriteFlowParams();
             foreach (TextBox box in new[] { xBox, yBox, kBox, widthBox })
                 box.Width = 60;
             boxes.Controls.AddRange(new Control[] { new Label { Text = "X", AutoSize = true }, xBox,
                 new Label { Text = "Y", AutoSize = true }, yBox, new Label { Text = "k", AutoSize = true }, kBox,
-                new Label { Text = "Width", AutoSize = true }, widthBox, apply });
+                new Label { Text = "Width", AutoSize = true }, widthBox, apply, writeProfile });
             channel.Controls.AddRange(new Control[] { channelEditor, boxes });
             ShowPoint(channelEditor, new ChannelProfileEditor.PointSelectionChangeEventArgs(0, 0, 0, false, false, channelEditor.GetChannelWidth()));
 
@@ -135,6 +137,19 @@ namespace NorreRen
             channelEditor.setCoordinatesOfSelectedPoint(x, y, k);
             if (width != channelEditor.GetChannelWidth() && !channelEditor.SetChannelWidth(width))
                 Refuse("Channel width refused");
+        }
+
+        /// <summary>
+        /// Sends the edited channel profile to the sensor and warns of an answer it does not accept.
+        /// </summary>
+        internal void WriteFlowParams()
+        {
+            FlowParams flowParams = channelEditor.GetFlowParams();
+            foreach (string line in device.WriteFlowParams(flowParams))
+            {
+                if (!flowParams.ParseLine(line))
+                    Refuse(line);
+            }
         }
 
         private void Refuse(string message)

@@ -1,9 +1,8 @@
 // Stand-in for the radar sensor on its serial link: there is no device here. It keeps what a sensor
 // keeps, the 14 "#config" values and a flow profile, from plain defaults, answers with the lines
-// that AdminParams.FromResponse and FlowParams.ParseLine read, takes "#set_config=" requests, and
-// simulates readings of a fixed surface speed in mm/s.
+// that AdminParams.FromResponse and FlowParams.ParseLine read, takes "#set_config=" requests and a
+// written flow profile, and simulates readings of a fixed surface speed in mm/s.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace NorreRen
@@ -18,15 +17,14 @@ namespace NorreRen
         private readonly Random random = new Random();
         private double average;
         private uint[] config = { 200, 100, 50, 1000, 1500, 1500, 10, 3, 5, 60, 600, 10, 30, 0 };
-        private readonly int radarHeight = 500;
-        private readonly int radarXOffset = 500;
-        private readonly short[] pointHeight = { 400, 450, 450, 400 };
-        private readonly ushort[] pointOffset = { 0, 300, 700, 1000 };
+        private FlowParams flowParams = new FlowParams { radarHeight = 500, radarXOffset = 500, numPoints = 4 };
 
         public RadarDevice(int speed)
         {
             this.speed = speed;
             average = speed;
+            new short[] { 400, 450, 450, 400 }.CopyTo(flowParams.pointHeight, 0);
+            new ushort[] { 0, 300, 700, 1000 }.CopyTo(flowParams.pointOffset, 0);
         }
 
         /// <summary>
@@ -34,16 +32,34 @@ namespace NorreRen
         /// </summary>
         public string[] ReadAnswers()
         {
-            List<string> points = new List<string>();
-            for (int i = 0; i < pointHeight.Length; i++)
-                points.Add(pointHeight[i] + "," + pointOffset[i]);
+            FlowParams fp = flowParams;
             return new[]
             {
                 ConfigAnswer(),
-                "# flow_params:" + radarHeight + "," + radarXOffset + "," + pointHeight.Length + ",0",
-                "# flow_points:0," + pointHeight.Length + "," + string.Join(",", points),
-                "# flow_coeffs:0,0"
+                "# flow_params:" + fp.radarHeight + "," + fp.radarXOffset + "," + fp.numPoints + "," + fp.numKPoints,
+                "# flow_points:0," + fp.numPoints + Pairs(fp.pointHeight, fp.pointOffset, fp.numPoints),
+                "# flow_coeffs:0," + fp.numKPoints + Pairs(fp.kPointHeight, fp.kCoeffVal, fp.numKPoints)
             };
+        }
+
+        private static string Pairs(short[] heights, ushort[] values, int count)
+        {
+            return string.Concat(Enumerable.Range(0, count).Select(i => "," + heights[i] + "," + values[i]));
+        }
+
+        /// <summary>
+        /// A written flow profile replaces the one kept; the answers acknowledge its parameters and
+        /// points.
+        /// </summary>
+        public string[] WriteFlowParams(FlowParams fp)
+        {
+            flowParams = new FlowParams
+            {
+                radarHeight = fp.radarHeight, radarXOffset = fp.radarXOffset, numPoints = fp.numPoints, numKPoints = fp.numKPoints,
+                pointHeight = (short[])fp.pointHeight.Clone(), pointOffset = (ushort[])fp.pointOffset.Clone(),
+                kPointHeight = (short[])fp.kPointHeight.Clone(), kCoeffVal = (ushort[])fp.kCoeffVal.Clone()
+            };
+            return new[] { "set_flow_params:OK", "set_flow_points:OK" };
         }
 
         /// <summary>

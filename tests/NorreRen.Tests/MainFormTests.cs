@@ -21,5 +21,36 @@ namespace NorreRen.Tests
                 Assert.Equal("777", device.ReadAnswers()[0].Split(';')[3]);
             }
         }
+
+        [Fact]
+        public void WriteSendsTheEditedChannelProfile()
+        {
+            RadarDevice device = new RadarDevice(1200);
+            using (MainForm form = new MainForm(device))
+            {
+                Assert.True(form.channelEditor.SetChannelWidth(14));
+                form.WriteFlowParams();
+                Assert.EndsWith(",400,1400", device.ReadAnswers()[2]);
+            }
+        }
+
+        [Fact]
+        public void ChannelProfileEditorKeepsTheProfileAndChecksTheWidth()
+        {
+            FlowParams fp = new FlowParams { radarHeight = 400, radarXOffset = 250, numPoints = 3 };
+            new short[] { 300, 350, 300 }.CopyTo(fp.pointHeight, 0);
+            new ushort[] { 0, 400, 800 }.CopyTo(fp.pointOffset, 0);
+            using (ChannelProfileEditor editor = new ChannelProfileEditor())
+            {
+                editor.SetFlowParams(fp);
+                Assert.True(fp.Equals(editor.GetFlowParams()));
+
+                Assert.False(editor.SetChannelWidth(5));
+                Assert.False(editor.SetChannelWidth(3));
+                Assert.Equal(800, editor.GetFlowParams().pointOffset[2]);
+                Assert.True(editor.SetChannelWidth(12));
+                Assert.Equal(1200, editor.GetFlowParams().pointOffset[2]);
+            }
+        }
     }
 }
