@@ -496,7 +496,7 @@ namespace NorreRen
 
             //Filling the background with color
 
-            channelGraphics.FillRectangle(new SolidBrush(Color.White), ClientRectangle);
+            channelGraphics.FillRectangle(Brushes.White, ClientRectangle);
             updateChannelDimensions();
 
             //Filling the below channel
@@ -536,6 +536,7 @@ namespace NorreRen
                 // Strip i is coloured by kFactors[i], which always runs parallel to lines.
                 HatchBrush hatchSegmentFactorBrush = new HatchBrush(hatchSegments[i].style, color, getColorFromFactor(kFactors[i]));
                 channelGraphics.FillPolygon(hatchSegmentFactorBrush, hatchSegments[i].points);
+                hatchSegmentFactorBrush.Dispose();
                 // A hovered joint also belongs to the neighbouring segment, which is thickened
                 // here.
                 if ((selectedLineID == i + 1 && selectedPointIndex == 0) || (selectedLineID == i - 1 && selectedPointIndex == 2)) pen.Width = 3;
@@ -619,7 +620,11 @@ namespace NorreRen
             
             graphics.DrawImage(channelPlottedImage, 0, 0);
             //Free Memory
+            channelGraphics.Dispose();
             channelPlottedImage.Dispose();
+            pen.Dispose();
+            hatch.Dispose();
+            pointBrush.Dispose();
 
         }
         protected override void OnPaint(PaintEventArgs e)
@@ -915,7 +920,7 @@ namespace NorreRen
         protected override void OnMouseDoubleClick(MouseEventArgs e)
         {
             base.OnMouseDoubleClick(e);
-            if ((selectedLineIDEditable == 0 && selectedPointIndex == 0) || (selectedLineIDEditable == lines.Count - 1 && selectedPointIndex == 0)) return;
+            if ((selectedLineIDEditable == 0 && selectedPointIndex == 0) || (selectedLineIDEditable == lines.Count - 1 && selectedPointIndex == 2)) return;
             if (selectedPointIndex == -1) return;
             if (selectedPointIndex == 0)
             {

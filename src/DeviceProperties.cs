@@ -25,7 +25,7 @@ namespace NorreRen
         private int canAddress;
         private CANSpeedE canSpeed;
         private int tiltAngle;
-        private String speed;
+        private String speed = "";
         private String averageSpeed;
         private FilterEnabledE filterEnabled;
         private FilterTypeE filterType;

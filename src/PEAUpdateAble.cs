@@ -42,6 +42,7 @@ namespace NorreRen
             r._img.SetResolution(i.HorizontalResolution, i.VerticalResolution);
             Graphics g = Graphics.FromImage(r._img);
             g.DrawImage(i, 0, 0);
+            g.Dispose();
             i.Dispose();
             return r;
         }

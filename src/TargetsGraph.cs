@@ -28,6 +28,7 @@ namespace NorreRen
             chartTimer.Tick += new EventHandler(this.chartTimer_Tick);
             chartTimer.Enabled = true;
             chartTimer.Start();
+            this.Disposed += (sender, e) => chartTimer.Dispose();
         }
 
         public Chart Chart()
@@ -346,6 +347,10 @@ namespace NorreRen
             {
                 return;
             }
+            if (chart_liveTargets.Series[1].Points.Count == 0 || chart_liveTargets.Series[0].Points.Count == 0)
+            {
+                return;
+            }
             DataPoint last1 = chart_liveTargets.Series[1].Points.Last();
             DataPoint last0 = chart_liveTargets.Series[0].Points.Last();
             double val1 = last1.YValues[0];
@@ -403,7 +408,7 @@ namespace NorreRen
                 chart_liveTargets.ChartAreas[0].AxisX.Minimum = time.ToOADate();
             }
             double firstPoint = time.ToOADate();
-            for (int i = 0; i < 1; ++i)
+            for (int i = 0; i < 2; ++i)
             {
                 if (0 < chart_liveTargets.Series[i].Points.Count && chart_liveTargets.Series[i].Points[0].XValue < firstPoint)
                 {

@@ -64,6 +64,10 @@ namespace NorreRen.Tests
                 Assert.Empty(graph.Chart().Series[0].Points);
                 Assert.Empty(graph.Chart().Series[1].Points);
                 Assert.Equal(new[] { 0.0, 22 }, new[] { area.AxisY.Minimum, area.AxisY.Maximum });
+
+                rdi.velocity = Readings(DateTime.Now.ToOADate(), "1000");
+                graph.UpdateChart(rdi, 1000);
+                graph.vScrollBar_vehiclesGraph_Scroll(null, null);
             }
         }
 

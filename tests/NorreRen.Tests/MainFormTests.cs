@@ -1,4 +1,7 @@
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace NorreRen.Tests
@@ -40,7 +43,7 @@ namespace NorreRen.Tests
             FlowParams fp = new FlowParams { radarHeight = 400, radarXOffset = 250, numPoints = 3 };
             new short[] { 300, 350, 300 }.CopyTo(fp.pointHeight, 0);
             new ushort[] { 0, 400, 800 }.CopyTo(fp.pointOffset, 0);
-            using (ChannelProfileEditor editor = new ChannelProfileEditor())
+            using (ClickedEditor editor = new ClickedEditor())
             {
                 editor.SetFlowParams(fp);
                 Assert.True(fp.Equals(editor.GetFlowParams()));
@@ -50,6 +53,26 @@ namespace NorreRen.Tests
                 Assert.Equal(800, editor.GetFlowParams().pointOffset[2]);
                 Assert.True(editor.SetChannelWidth(12));
                 Assert.Equal(1200, editor.GetFlowParams().pointOffset[2]);
+
+                editor.DoubleClickAt(12, 1);
+                Assert.Equal(3, editor.GetFlowParams().numPoints);
+                editor.DoubleClickAt(4.1f, 0.5f);
+                Assert.Equal(new ushort[] { 0, 1200 }, editor.GetFlowParams().pointOffset.Take(2));
+                Assert.Equal(2, editor.GetFlowParams().numPoints);
+            }
+        }
+
+        private class ClickedEditor : ChannelProfileEditor
+        {
+            public void DoubleClickAt(float x, float y)
+            {
+                Point p = (Point)typeof(ChannelProfileEditor).GetMethod("GetPointFromRealCoordinates",
+                    BindingFlags.NonPublic | BindingFlags.Instance).Invoke(this, new object[] { x, y });
+                MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 2, p.X, p.Y, 0);
+                OnMouseMove(e);
+                OnMouseDown(e);
+                OnMouseDoubleClick(e);
+                OnMouseUp(e);
             }
         }
     }
