@@ -40,8 +40,8 @@ namespace NorreRen
             this.noiseTHLD = uint.Parse(strArray[3]);
             // The reply carries dQ values in thousandths, so 1500 becomes 1.5f. ToRequest
             // multiplies by 1000 to restore the integer.
-            this.targetSpeed_dQ = (((float) uint.Parse(strArray[4])) / 1000f);
-            this.targetLevel_dQ = (((float) uint.Parse(strArray[5])) / 1000f);
+            this.targetSpeed_dQ = uint.Parse(strArray[4]) / 1000f;
+            this.targetLevel_dQ = uint.Parse(strArray[5]) / 1000f;
             this.targetMaxWeight = uint.Parse(strArray[6]);
             this.targetMinValidDet = uint.Parse(strArray[7]);
             this.targetMaxMissing = uint.Parse(strArray[8]);
@@ -70,10 +70,8 @@ namespace NorreRen
         /// </summary>
         public string ToRequest()
         {
-            string strRequest;
-
             // The leading CRLF comes before the command, and the trailing CRLF ends it.
-            strRequest = "\r\n#set_config=" +
+            return "\r\n#set_config=" +
             this.agcGainThld_H.ToString("D3")+ ";" +
             this.agcGainThld_L.ToString("D3") + ";" +
             this.radarLPF_CUT.ToString("D3") + ";" +
@@ -89,8 +87,6 @@ namespace NorreRen
             this.cosineCorrectionAngle.ToString("D4") + ";" +
             this.minimumCutoffSpeed.ToString("D4") +
             "\r\n";
-
-            return strRequest;
         }
 
         #region Properties
