@@ -115,7 +115,6 @@ namespace NorreRen
 
         public void UpdateChart(RadarDeviceInfo rdi, float divider)
         {
-            bool bAdded = false;
             // Old points are pruned on every call, even when no new readings arrive.
             RemoveOldTargets();
 
@@ -162,7 +161,6 @@ namespace NorreRen
                             }
                             DataPoint dataPoint = new DataPoint(last + proportion * i, val / divider);
                             chart_liveTargets.Series[0].Points.Add(dataPoint);
-                            bAdded = true;
                         }
                         if (rdi.velocity.Count <= 0)
                         {
@@ -206,7 +204,6 @@ namespace NorreRen
                             }
                             DataPoint dataPoint = new DataPoint(last2 + proportion * i, val / divider);
                             chart_liveTargets.Series[1].Points.Add(dataPoint);
-                            bAdded = true;
                         }
                         if (rdi.averageVelocity.Count <= 0)
                         {
@@ -337,7 +334,7 @@ namespace NorreRen
 
             // The scrollbar position is a fraction of full scale, and anything above 96.1% counts
             // as full. For example, max 2.0 at Value 250 gives range 0.5 * 2.0 + 0.1 = 1.1.
-            double divider = (double)vScrollBar_vehiclesGraph.Value / (double)vScrollBar_vehiclesGraph.Maximum;
+            double divider = (double)vScrollBar_vehiclesGraph.Value / vScrollBar_vehiclesGraph.Maximum;
             if (vScrollBar_vehiclesGraph.Value > vScrollBar_vehiclesGraph.Maximum * 0.961)
             {
                 divider = 1;
@@ -352,9 +349,7 @@ namespace NorreRen
                 return;
             }
             DataPoint last1 = chart_liveTargets.Series[1].Points.Last();
-            DataPoint last0 = chart_liveTargets.Series[0].Points.Last();
             double val1 = last1.YValues[0];
-            double val0 = last0.YValues[0];
             // The axis starts at zero unless the latest averaged value is high enough to be
             // centred in the range, the averaged maximum leads, or the view is at full scale.
             if (val1 < ((range / 2) - 1) || ave_vec_max > vec_max || divider == 1)
@@ -418,12 +413,12 @@ namespace NorreRen
             if (firstPoint < time.ToOADate())
             {
                 hScrollBar_vehiclesGraph.Minimum = 0;
-                double piezasDif = time.ToOADate() - firstPoint;
+                double historyDays = time.ToOADate() - firstPoint;
 
                 // History beyond the two-minute window becomes scrollbar steps of 3 seconds: days
                 // * 24 * 60 * 20 gives 20 steps per minute. For example, 5 extra minutes give
                 // 5/1440 * 28800 = 100, so Maximum is 101.
-                hScrollBar_vehiclesGraph.Maximum = (int)(piezasDif * 24 * 60 * 20 + 1);
+                hScrollBar_vehiclesGraph.Maximum = (int)(historyDays * 24 * 60 * 20 + 1);
                 if (bScrollbarAtEnd)
                 {
                     hScrollBar_vehiclesGraph.Value = hScrollBar_vehiclesGraph.Maximum - 1;
