@@ -188,18 +188,18 @@ namespace NorreRen
             if (channel_width <= MIN_CHANNEL_WIDTH || channel_width >= MAX_CHANNEL_WIDTH)
                 return false;
 
-            float k = lines[lines.Count - 1].x2;
+            float x2_0 = lines[lines.Count - 1].x2;
             lines[lines.Count - 1].x2 = channel_width;
             if (checkLinesIntersections() || !setRadarCoordinates(radarX, radarY))
             {
-                lines[lines.Count - 1].x2 = k;
+                lines[lines.Count - 1].x2 = x2_0;
                 return false;
             }
             for (int i = 0; i < lines.Count; i++)
             {
                 if (channel_width < lines[i].x1)
                 {
-                    lines[lines.Count - 1].x2 = k;
+                    lines[lines.Count - 1].x2 = x2_0;
                     return false;
                 }
             }
@@ -325,7 +325,7 @@ namespace NorreRen
         public void setCoordinatesOfSelectedPoint(float x, float y, float k)
         {
             if (selectedLineIDEditable != -1 && x < MAX_CHANNEL_WIDTH
-                && y < MAX_CHANNEL_HEIGHT && y >= -1 * MAX_CHANNEL_HEIGHT
+                && y < MAX_CHANNEL_HEIGHT && y >= MIN_CHANNEL_HEIGHT
                 && (selectedLineIDEditable != lines.Count - 1 || (selectedPointIndexEditable == 2 && x >= MIN_CHANNEL_WIDTH)))
             {
                 if (selectedPointIndexEditable == -1)
@@ -417,7 +417,7 @@ namespace NorreRen
         private void updateChannelDimensions()
         {
             float max_height = 10;
-            float max_width = 5;
+            float max_width = MIN_CHANNEL_WIDTH;
             float maxPnt = getMaxLevelPnt();
             for (int i = 0; i < lines.Count; i++)
             {
@@ -492,7 +492,7 @@ namespace NorreRen
             // Instance of Graphics class to access Bitmap methods      
             Graphics channelGraphics = Graphics.FromImage(channelPlottedImage);
             Pen pen = new Pen(Color.Black);
-            float level_gradient = 1;
+            float lowest_level = 1;
 
             //Filling the background with color
 
@@ -521,7 +521,7 @@ namespace NorreRen
                 }
                 // This tracks the lowest segment end. A blue reference line at y = 0 is drawn only
                 // if some end dips below 0.
-                if (lines[i].y2 < level_gradient) level_gradient = lines[i].y2;
+                if (lines[i].y2 < lowest_level) lowest_level = lines[i].y2;
             }
             polyBelow[lines.Count + 1] = new Point(Width - OFFSET, Height - OFFSET);
             polyBelow[lines.Count + 2] = new Point(OFFSET, Height - OFFSET); 
@@ -613,7 +613,7 @@ namespace NorreRen
             pen.Color = Color.Blue;
             pen.DashStyle = DashStyle.Dash;
 
-            if (level_gradient < 0)
+            if (lowest_level < 0)
             {
                 channelGraphics.DrawLine(pen, GetPointFromRealCoordinates(0, 0), GetPointFromRealCoordinates(channelWidth, 0));
             }
@@ -700,8 +700,8 @@ namespace NorreRen
             int h = this.Size.Height - 2 * OFFSET;
             float k1 = w / channelWidth;
             float k2 = h / channelHeight;
-            newCoords[0] = (((float)x - (float)OFFSET) / k1);
-            newCoords[1] = ((float)OFFSET - (float)y + k2 * (maxLevelHight)) / k2;
+            newCoords[0] = (x - OFFSET) / k1;
+            newCoords[1] = (OFFSET - y + k2 * maxLevelHight) / k2;
             return newCoords;
         }
         /// <summary>
@@ -1037,7 +1037,6 @@ namespace NorreRen
             // Also rejects any segment whose start lies right of the profile's final x. For
             // example, with a final x of 10, a segment starting at 11 counts as an intersection.
             float max = lines[lines.Count - 1].x2;
-            float min = lines[0].x1;
             for (int i = 0; i < lines.Count; i++)
             {
                 if (max < lines[i].x1) return true;
