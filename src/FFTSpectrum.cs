@@ -108,14 +108,6 @@ namespace NorreRen
         /// </summary>
         public void SaveCsv(string fileName)
         {
-
-            List<int> copy_spectar_array = new List<int>();
-            for (int i = 0; i < 4096; i++)
-                copy_spectar_array.Add(0);
-
-            for (int i = 0; i < 4095; i++)
-                copy_spectar_array[i] = this.copy_spectar_array[i];
-
             using (System.IO.StreamWriter writer = new System.IO.StreamWriter(fileName))
                 for (int i = 0; i < 4095; i++)
                     writer.WriteLine((i + 1) + "," + copy_spectar_array[i]);
