@@ -36,11 +36,11 @@ namespace NorreRen
             if (o == null)
                 return 1;
 
-            Target otherTargets = (Target)o;
+            Target otherTarget = (Target)o;
             // Subtracting gives a descending order. If the speeds are extreme enough, the
             // difference overflows and the sign flips. A non-Target argument throws
             // InvalidCastException.
-            return otherTargets.speed - this.speed;
+            return otherTarget.speed - this.speed;
         }
 
     }
